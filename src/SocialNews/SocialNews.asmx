@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="SocialNews.asmx.cs" Class="SocialNews.SocialNews" %>
