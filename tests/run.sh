@@ -10,6 +10,8 @@ check 'list, page 1' getSocialNews page=1 'xmlns="http://tempuri.org/"><socialNe
 check 'list, past the last page' getSocialNews page=3 'xmlns="http://tempuri.org/" />200'
 check 'article' getSocialNewsDetail 'url=http://news.sina.cn/news/1.d.html?from=list&id=1' 'xmlns="http://tempuri.org/"><title>城市公园今日开放</title><pubdate>2026-12-01 08:00</pubdate><source>新华社</source><content>公园占地十公顷，免费开放。</content></socialNewsDetail>200'
 check 'article the site does not have' getSocialNewsDetail url=http://news.sina.cn/none 500
+check 'page that is not an article' getSocialNewsDetail 'url=http://news.sina.cn/?cpage=1' 'xmlns="http://tempuri.org/" />200'
+check 'link off the news site' getSocialNewsDetail 'url=http://127.0.0.1:8081/?cpage=1' 500
 kill $started; wait $started
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]

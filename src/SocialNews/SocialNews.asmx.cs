@@ -30,10 +30,10 @@ namespace SocialNews
                 foreach(var nd in doca)
                 {
                     Entity.socialNews sn = new Entity.socialNews();
-                    sn.link = nd.SelectSingleNode("dd/a").Attributes[0].Value.ToString();
+                    sn.link = nd.SelectSingleNode("dd/a")?.Attributes["href"]?.Value.ToString();
                     sn.link = System.Net.WebUtility.HtmlDecode(sn.link);
-                    sn.title = nd.SelectSingleNode("dd").InnerText;
-                    sn.time = nd.SelectSingleNode("dt").InnerText;
+                    sn.title = nd.SelectSingleNode("dd")?.InnerText;
+                    sn.time = nd.SelectSingleNode("dt")?.InnerText;
                     ls.Add(sn);
                 }
             }
@@ -43,15 +43,17 @@ namespace SocialNews
         [WebMethod]
         public Entity.socialNewsDetail getSocialNewsDetail(string url)
         {
+            if (!new Uri(url).Host.EndsWith(".sina.cn"))
+                throw new ArgumentException("url");
             string dat = getMethod(url, "", "");
             HtmlDocument doc = new HtmlDocument();
             doc.LoadHtml(dat);
             HtmlNode oNode = doc.DocumentNode;
             Entity.socialNewsDetail model = new Entity.socialNewsDetail();
-            model.title = oNode.SelectSingleNode("//*[@id=\"artI\"]/div[1]/h2").InnerText;
-            model.pubdate= oNode.SelectSingleNode("//*[@id=\"artI\"]/div[1]/p/text()").InnerText;
-            model.source= oNode.SelectSingleNode("//*[@id=\"artI\"]/div[1]/p/span").InnerText;
-            model.content=  oNode.SelectSingleNode("//*[@id=\"j_articleContent\"]").InnerText.Trim();
+            model.title = oNode.SelectSingleNode("//*[@id=\"artI\"]/div[1]/h2")?.InnerText;
+            model.pubdate= oNode.SelectSingleNode("//*[@id=\"artI\"]/div[1]/p/text()")?.InnerText;
+            model.source= oNode.SelectSingleNode("//*[@id=\"artI\"]/div[1]/p/span")?.InnerText;
+            model.content=  oNode.SelectSingleNode("//*[@id=\"j_articleContent\"]")?.InnerText.Trim();
             return model;
         }
 
@@ -66,9 +68,15 @@ namespace SocialNews
             //发送请求
             HttpWebResponse hp = (HttpWebResponse)hwr.GetResponse();
             System.IO.StreamReader sr = new System.IO.StreamReader(hp.GetResponseStream(), Encoding.UTF8);
-            html = sr.ReadToEnd();
-            hp.Close();
-            sr.Close();
+            try
+            {
+                html = sr.ReadToEnd();
+            }
+            finally
+            {
+                hp.Close();
+                sr.Close();
+            }
             return html;
         }
     }
