@@ -30,7 +30,7 @@ namespace SocialNews
                 foreach(var nd in doca)
                 {
                     Entity.socialNews sn = new Entity.socialNews();
-                    sn.link = nd.SelectSingleNode("dd/a")?.Attributes["href"]?.Value.ToString();
+                    sn.link = nd.SelectSingleNode("dd/a")?.Attributes["href"]?.Value;
                     sn.link = System.Net.WebUtility.HtmlDecode(sn.link);
                     sn.title = nd.SelectSingleNode("dd")?.InnerText;
                     sn.time = nd.SelectSingleNode("dt")?.InnerText;
